@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Assets.scripts;
+
+public class Score : MonoBehaviour {
+
+
+    public Slider slider;
+    public Text paperScore;
+    Text ScText;
+
+
+    void Start()
+    {
+        ScText = GetComponent<Text>();
+    }
+
+    void Update()
+    {
+
+        ScText.text = Global.GetScore().ToString();
+        // The slider follows the live charge every frame.
+        slider.value = Player.force;
+        paperScore.text = Global.GetScore().ToString();
+    }
+}
