@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.scripts;
 using System.Collections.Generic;
 
 public class Player : MonoBehaviour {

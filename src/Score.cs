@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.scripts;
 
 public class Score : MonoBehaviour {
 

@@ -46,7 +46,6 @@ public class onClick : MonoBehaviour
     /// </summary>
     void Start()
     {
-        Systemm.objType = (int)type;
         Wind = false;
         Time.timeScale = 1;
         // These keys are separate from the "Highscore" and "Bottles" keys that Global uses.
@@ -77,7 +76,7 @@ public class onClick : MonoBehaviour
     void FixedUpdate()
     {
         OnGroundCheck();
-        Play = Systemm.Play;
+        Play = Global.isPlaying();
 
         anim.SetBool("grounded", mGrounded);
         anim.SetFloat("Speed", Mathf.Abs(Input.acceleration.x));
@@ -106,7 +105,7 @@ public class onClick : MonoBehaviour
             }
         }
             
-        else if (Systemm.Play)
+        else if (Global.isPlaying())
 
             if (Mathf.Abs(Input.acceleration.x) > 0.2f)
                 gameObject.transform.Translate(Input.acceleration.x * movement * Time.deltaTime, 0, 0);
@@ -177,7 +176,7 @@ public class onClick : MonoBehaviour
         if (mGrounded && Play && myTouches.Length <= 1)
         {
             GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, force2));
-            Systemm.Sound.PlayOneShot(jumAud, 1F);
+            Sound.playJump();
         }
            
     }
@@ -200,12 +199,12 @@ public class onClick : MonoBehaviour
                 mGrounded = true;
 
             }
-            // Retagging to "StartPlatform" makes Stage run once per platform. Clearing collision
+            // Retagging to "StartPlatform" makes PlatSpawn run once per platform. Clearing collision
             // means a new contact is needed before the next one.
             if (collidres[i].gameObject.tag == "Platform" && collision != null)
             {
+                Global.PlatSpawn(collidres[i].gameObject);
                 collidres[i].gameObject.tag = "StartPlatform";
-                scripts.GetComponent<Systemm>().Stage(collidres[i].gameObject);
                 collision = null;
             }
                 
@@ -216,7 +215,7 @@ public class onClick : MonoBehaviour
     /// </summary>
     void OnCollisionEnter2D(Collision2D coll)
     {
-        if (coll.gameObject.name == "Water" && Systemm.Play == true)
+        if (coll.gameObject.name == "Water" && Global.isPlaying() == true)
         {
             Fail();
         }
@@ -230,7 +229,7 @@ public class onClick : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D coll)
     {
-        if (coll.gameObject.name == "Container" && Systemm.Play == true)
+        if (coll.gameObject.name == "Container" && Global.isPlaying() == true)
         {
           if(coll.gameObject.transform.childCount > 0)
           {
@@ -240,10 +239,10 @@ public class onClick : MonoBehaviour
                       Alcometr(coll);
                       anim.Play("Plas");
                       coll.gameObject.transform.GetChild(0).tag = "BeerOff";
-                      Systemm.Sound.PlayOneShot(bottle, 1F);
+                      Sound.playBottle();
                       break;
                   case "Safe":
-                      SafeTapper.SafePanel.SetActive(true);
+                      Safe.setActive(true);
                       safe = coll.gameObject.transform.GetChild(0).gameObject;
                       break;
 
@@ -265,7 +264,7 @@ public class onClick : MonoBehaviour
 
     /// <summary>
     /// Retagging to "SafeOff" keeps the panel from reopening when the player re-enters.
-    /// SafeTapper.i is zeroed as well.
+    /// Safe's tap count is zeroed as well.
     /// </summary>
     void OnTriggerExit2D(Collider2D other)
     {
@@ -278,8 +277,8 @@ public class onClick : MonoBehaviour
 
                     case "Safe":
                         other.gameObject.transform.GetChild(0).tag = "SafeOff";
-                        SafeTapper.SafePanel.SetActive(false);
-                        SafeTapper.i = 0;
+                        Safe.setActive(false);
+                        Safe.RefreshSafe();
                         break;
                     default:
                         break;
@@ -326,25 +325,25 @@ public class onClick : MonoBehaviour
     }
 
     /// <summary>
-    /// The score must be parsed before the text is overwritten with "FAIL!". Systemm.Add runs only
-    /// on a new best.
+    /// The score is read from Global before the label is overwritten with "FAIL!". Global.AddScore
+    /// runs only on a new best.
     /// </summary>
     void Fail()
     {
         RestartPanel.SetActive(true);
-        Systemm.Play = false;
-        finalScore.text = "score:" + scripts.GetComponent<Systemm>().ScoreText.text;
+        Global.GameFail();
+        finalScore.text = "score:" + Global.GetScore();
         BeerBottles += intBeer;
         finalBottle.text = "" + BeerBottles;
-        if (int.Parse(scripts.GetComponent<Systemm>().ScoreText.text) > HighScore)
+        if (Global.GetScore() > HighScore)
         {
-            HighScore = int.Parse(scripts.GetComponent<Systemm>().ScoreText.text);
-            Systemm.Add(HighScore);
+            HighScore = Global.GetScore();
+            Global.AddScore(HighScore);
         }
 
 
         finalHighScore.text = "HighScore:" + HighScore;
-        scripts.GetComponent<Systemm>().ScoreText.text = "FAIL!";
+        scripts.GetComponent<Text>().text = "FAIL!";
         J.GetComponent<Animator>().enabled = true;
         jHAHA.SetActive(true);
         Water.GetComponent<WaterUP>().Finish = true;
@@ -354,8 +353,7 @@ public class onClick : MonoBehaviour
         PlayerPrefs.Save();
     }
     /// <summary>
-    /// Money is pinned to 7, so no member has the value 6. Start stores the value as an int, so
-    /// renumbering changes saved meaning.
+    /// Money is pinned to 7, so no member has the value 6.
     /// </summary>
     public enum obj
     {
