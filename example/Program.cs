@@ -33,7 +33,7 @@ Input.acceleration = new Vector3(0.5f, 0, 0);
 Frame();
 Input.acceleration = Vector3.zero;
 player.Jump();
-Console.WriteLine("in the air, tilted right: speed up " + body.velocity.y + ", sideways " + body.velocity.x + ", facing " + (player.transform.localScale.x < 0 ? "right" : "left"));
+Console.WriteLine("in the air, tilted right: speed up " + body.velocity.y + ", sideways " + body.velocity.x + ", turned " + (player.transform.localScale.x < 0));
 
 Transform next = GameObject.Find("Plat(Clone)").transform.Find("Top");
 player.transform.position = next.position + new Vector3(0, 0.6f, 0);

@@ -54,13 +54,12 @@ public static class Scene0
         top.AddComponent<BoxCollider2D>().size = new Vector2(2, 0.2f);
         top.AddComponent<Drawn>().cam = camera;
         GameObject land = Child("land", island);
-        land.transform.localPosition = new Vector3(0, -0.6f, 0);
         for (int i = 1; i <= 2; i++)
         {
             GameObject plat = Child("Plat" + i, land);
             plat.tag = "Plat";
             plat.transform.localPosition = new Vector3(i * 2 - 3, 0, 0);
-            plat.AddComponent<BoxCollider2D>();
+            plat.AddComponent<BoxCollider2D>().size = new Vector2(1, 0.2f);
         }
 
         Container("Beer", new Vector3(4, 0, 0));

@@ -148,12 +148,12 @@ public class SceneTests
         Assert.Equal(0, Global.GetScore());
         Assert.Equal("StartPlatform", GameObject.Find("Plat2").tag);
         Transform copy = tops[1].transform.parent;
-        Transform plat1 = copy.Find("land").Find("Plat1");
-        player.transform.position = plat1.position + new Vector3(-0.4f, 1.1f, 0);
+        Transform plat2 = copy.Find("land").Find("Plat2");
+        player.transform.position = plat2.position + new Vector3(0.4f, 0.7f, 0);
         Frame();
         Assert.Equal(1, Global.GetScore());
         Assert.Equal(new[] { "StartPlatform", "StartPlatform", "StartPlatform" },
-            new[] { copy.Find("Top").tag, plat1.tag, copy.Find("land").Find("Plat2").tag });
+            new[] { copy.Find("Top").tag, copy.Find("land").Find("Plat1").tag, plat2.tag });
         GameObject[] next = GameObject.FindGameObjectsWithTag("Platform").Skip(1).ToArray();
         Assert.Equal(2, next.Length);
         foreach (GameObject top in next)
