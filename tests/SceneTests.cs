@@ -272,6 +272,7 @@ public class SceneTests
     [Fact]
     public void SignInOnceThenLeaderboardOnlyWhenSignedIn()
     {
+        TextWriter console = System.Console.Out;
         StringWriter output = new StringWriter();
         System.Console.SetOut(output);
         try
@@ -294,7 +295,7 @@ public class SceneTests
         }
         finally
         {
-            System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+            System.Console.SetOut(console);
         }
     }
 
