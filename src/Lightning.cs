@@ -9,10 +9,12 @@ public class Lightning : MonoBehaviour
 {
     Image LightImg;
     float timer;
+    int randomTimer;
     // Use this for initialization
     void Start()
     {
         LightImg = GetComponent<Image>();
+        randomTimer = Random.Range(3, 7);
     }
 
     // Update is called once per frame
@@ -20,14 +22,13 @@ public class Lightning : MonoBehaviour
     {
         timer += Time.deltaTime;
 
-        // A fresh whole-number threshold of 3 to 6 seconds is drawn every frame, so flash spacing
-        // varies.
-        int randomTimer = Random.Range(3, 7);
+        // A fresh whole-number threshold of 3 to 6 seconds is drawn after each flash, so flash
+        // spacing varies.
         if (timer > randomTimer)
         {
             ligtningFlash();
             timer = 0;
-            randomTimer = Random.Range(1, 4);
+            randomTimer = Random.Range(3, 7);
         }
 
         // The flash stays visible for 1 second after it fires.

@@ -186,6 +186,9 @@ void Update (){
                             Global.PlusBottles();
                             Sound.playBottle();
                             anim.Play("Plas");
+                            // Destroy waits for the frame's end, so the retag keeps later checks
+                            // in this frame from counting the bottle again.
+                            c[i].gameObject.transform.GetChild(0).tag = "BeerOff";
                             Destroy(c[i].gameObject.transform.GetChild(0).gameObject);
                             break;
                         case "Safe":

@@ -13,14 +13,15 @@ namespace UnityEngine
     {
         public string name { get; set; }
 
+        internal static List<GameObject> destroyed = new List<GameObject>();
+
         /// <summary>
-        /// Takes a GameObject and its children out of the scene at once.
+        /// Takes a GameObject and its children out of the scene at the end of the frame, as the
+        /// engine does.
         /// </summary>
         public static void Destroy(Object obj)
         {
-            GameObject gameObject = (GameObject)obj;
-            gameObject.transform.parent = null;
-            gameObject.Remove();
+            destroyed.Add((GameObject)obj);
         }
 
         /// <summary>
@@ -265,7 +266,8 @@ namespace UnityEngine
         public static Action<int> BuildLevel = level => { };
 
         /// <summary>
-        /// Start once, then FixedUpdate and Update, on every enabled script of an active object.
+        /// Start once, then FixedUpdate and Update, on every enabled script of an active object;
+        /// then what was destroyed leaves the scene.
         /// </summary>
         public static void Frame(float seconds)
         {
@@ -278,6 +280,12 @@ namespace UnityEngine
                         behaviour.started = true;
                         behaviour.Call(method);
                     }
+            foreach (GameObject gameObject in Object.destroyed)
+            {
+                gameObject.transform.parent = null;
+                gameObject.Remove();
+            }
+            Object.destroyed.Clear();
         }
     }
 
