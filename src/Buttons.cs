@@ -67,9 +67,9 @@ public class Buttons : MonoBehaviour {
         PlayGamesPlatform.Activate();
 
 
-        Social.localUser.Authenticate((bool obj) =>
+        Social.localUser.Authenticate((bool success) =>
         {
-            if (obj)
+            if (success)
             {
                 print("+");
             }

@@ -28,16 +28,16 @@ public class Global : MonoBehaviour
     /// <summary>
     /// This stays null until SetPlayer runs. Fon and Goust read it without a check.
     /// </summary>
-    static GameObject DUDE = null;
+    static GameObject player = null;
 
     public static void SetPlayer(GameObject obj)
     {
-        DUDE = obj;
+        player = obj;
     }
 
     public static GameObject GetPlayer()
     {
-        return DUDE;
+        return player;
     }
 
 

@@ -45,18 +45,18 @@ public class Lightning : MonoBehaviour
         LightImg.rectTransform.localRotation = new Quaternion(0, 0, 0, 1);
         float randomX = Random.Range(-300, 300);
         float randomY = Random.Range(0, -70);
-        float randomAngel = Random.Range(-50, 50);
-        int lid = Random.Range(0, 2);
+        float randomAngle = Random.Range(-50, 50);
+        int mirror = Random.Range(0, 2);
         float dy = Random.Range(40f, 60f);
         float dx = Random.Range(300f, 500f);
 
         LightImg.rectTransform.localPosition = new Vector3(randomX, randomY, 0);
-        LightImg.rectTransform.rotation = Quaternion.Euler(0, 0, randomAngel);
+        LightImg.rectTransform.rotation = Quaternion.Euler(0, 0, randomAngle);
         LightImg.rectTransform.sizeDelta = new Vector2(80, 280);
 
         // Half the time the current x scale is negated, so mirroring toggles from whatever the
         // last flash left.
-        if (lid > 0)
+        if (mirror > 0)
         {
             Vector3 localScale = LightImg.rectTransform.localScale;
             localScale.x *= -1;

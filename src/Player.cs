@@ -27,7 +27,7 @@ public class Player : MonoBehaviour {
     /// ran Start.
     /// </summary>
     private static Animator anim;
-    private bool li;
+    private bool overcharged;
     private float timer;
 
     private Character dude;
@@ -79,7 +79,7 @@ void Update (){
 	anim.SetBool ("grounded", OnGroundCheck ());
         anim.SetBool("Play", Global.isPlaying());
         // Once overcharged, tilt no longer turns the sprite.
-        if (!li)
+        if (!overcharged)
         {
             // The ±0.2 dead zone stops small tilts from flipping the sprite back and forth.
             if (Input.acceleration.x > 0.2f && !isFacingLeft)
@@ -124,13 +124,13 @@ void Update (){
                 
                     rig.AddForce(new Vector2(0, 500));
                     force = 0;
-                    li = true;
+                    overcharged = true;
                     rig.freezeRotation = false;
                     rig.AddTorque(-1);
                 
                 
             }
-            if (li == true)
+            if (overcharged == true)
             {
                 force = 0;
                 timer += Time.deltaTime;
@@ -165,7 +165,7 @@ void Update (){
 	/// frame and on each jump.
 	/// </summary>
 	bool OnGroundCheck (){
-		bool a = false;
+		bool grounded = false;
         // The probe radius is half the collider width.
         Collider2D[] c = Physics2D.OverlapCircleAll(new Vector2(GroundCheck.position.x , GroundCheck.position.y), dude.collider.x / 2);
         for (int i = 0; i < c.Length; i++)
@@ -173,7 +173,7 @@ void Update (){
             // Bottle and safe containers do not count as ground.
             if (c[i].gameObject!=gameObject && c[i].gameObject.tag != "Respawn" )
             {  
-                a = true;
+                grounded = true;
 
           }
             if (c[i].gameObject.tag == "Respawn")
@@ -230,7 +230,7 @@ void Update (){
 
                                  }
         }
-        return a;
+        return grounded;
     }
     void OnTriggerExit2D(Collider2D other)
     {

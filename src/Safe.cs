@@ -6,7 +6,7 @@ public class Safe : MonoBehaviour {
     private Animator anim;
     private Image img;
     private static GameObject panel;
-    private static int i;
+    private static int taps;
     private int difficulty;
 
     void Start () {
@@ -22,7 +22,7 @@ public class Safe : MonoBehaviour {
     public static void RefreshSafe()
     {
        
-            i = 0;
+            taps = 0;
       
 
     }
@@ -34,9 +34,9 @@ public class Safe : MonoBehaviour {
     public void SafeTap()
     {
         anim.Play("SafeJolting");
-        i++;
+        taps++;
         // Crack stages show at 3, 11 and 18 taps. sprite needs at least five entries.
-        switch (i){
+        switch (taps){
             case 3: 
             img.sprite = sprite[1];  
                 break;
@@ -49,7 +49,7 @@ public class Safe : MonoBehaviour {
             default:
                 break;
         }
-        if (i >= difficulty)
+        if (taps >= difficulty)
         { 
             Sound.playSafeOpen();
             Sound.playBottle();
