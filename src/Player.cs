@@ -235,8 +235,7 @@ void Update (){
     void OnTriggerExit2D(Collider2D other)
     {
         if (other.gameObject.name == "Container" && other.gameObject.transform.childCount > 0) {
-            string t = other.gameObject.transform.GetChild(0).tag;
-            switch (t)
+            switch (other.gameObject.transform.GetChild(0).tag)
             {
                 case "Safe":
                     // A safe that is left behind is marked off so it cannot open again, and its
@@ -254,11 +253,9 @@ void Update (){
 
 	public void Jump(){
 
-        Touch[] t = Input.touches;
-
 		// A multi-touch or an airborne press does not jump. The jump uses whatever charge has
 		// built up.
-		if (OnGroundCheck () && t.Length <= 1 && Global.isPlaying()) {
+		if (OnGroundCheck () && Input.touches.Length <= 1 && Global.isPlaying()) {
 			GetComponent<Rigidbody2D> ().AddForce (new Vector2 (0, force));
             Sound.playJump();
 		}		

@@ -172,8 +172,7 @@ public class onClick : MonoBehaviour
     /// </summary>
     public void Jump()
     {
-        Touch[] myTouches = Input.touches;
-        if (mGrounded && Play && myTouches.Length <= 1)
+        if (mGrounded && Play && Input.touches.Length <= 1)
         {
             GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, force2));
             Sound.playJump();
