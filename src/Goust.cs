@@ -3,11 +3,11 @@ using Random = UnityEngine.Random;
 using System;
 
 public class Goust : MonoBehaviour {
-    private Transform player;
+    private Transform groundCheck;
     BoxCollider2D box;
     // Use this for initialization
     void Start () {
-        player = Global.GetPlayer().transform.Find("GroundCheck");
+        groundCheck = Global.GetPlayer().transform.Find("GroundCheck");
         box = GetComponent<BoxCollider2D>();
         box.isTrigger = true;
 	}
@@ -17,7 +17,7 @@ public class Goust : MonoBehaviour {
 	
         // The collider is solid only while the player's GroundCheck is more than 0.255 above this
         // object. Otherwise it stays a trigger, so the player passes up through it.
-        if (player.position.y > gameObject.transform.position.y + 0.255f)
+        if (groundCheck.position.y > gameObject.transform.position.y + 0.255f)
             box.isTrigger = false;
         else
             box.isTrigger = true;
