@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds per-character data: a name, an animator controller and a Vector2.
+/// Holds per-character data: a name, an animator controller and the collider size.
 /// </summary>
 public class Character : MonoBehaviour {
     public string name;
